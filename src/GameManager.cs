@@ -121,10 +121,6 @@ public class GameManager : MonoBehaviour
             {
                 text_highScore.text = "" + PlayerPrefs.GetInt("_PreviousScore_Brutal");
             }
-            else if (PlayerPrefs.GetInt("_PreviousScore_Simple") > score)
-            {
-                text_highScore.text = "" + PlayerPrefs.GetInt("_PreviousScore_Simple");
-            }
             else
             {
                 text_highScore.text = "" + score;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -9,6 +10,9 @@ using Xunit;
 /// <summary>Starts the game from the host, as a player does, with its own data folder and output.</summary>
 public abstract class Play
 {
+    /// <summary>The score files of Simple, Medium, Hard and Brutal.</summary>
+    protected static readonly string[] Files = { "ERisAnnVgX", "PnigEE7ZTV", "qDzYBTolkr", "RNNmQrEOGb" };
+    protected static readonly string[] Levels = { "SimpleDiff", "MediumDiff", "HardDiff", "BrutalDiff" };
     protected readonly StringWriter output = new StringWriter();
     protected readonly string data = Path.Combine(Directory.CreateTempSubdirectory().FullName, "data");
 
@@ -25,4 +29,19 @@ public abstract class Play
     }
 
     protected static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+
+    protected static GameObject[] Balls() => Engine.objects.Where(obj => obj.live && obj.GetComponent<BallMovement>() != null).ToArray();
+
+    /// <summary>Lets the oldest ball pass a segment of its own colour, as often as asked.</summary>
+    protected void Score(int passes)
+    {
+        for (int pass = 0; pass < passes; pass++)
+        {
+            while (Balls().Length == 0) Run("wait 0.5");
+            Run("exit " + Balls()[0].tag);
+        }
+    }
+
+    /// <summary>Chooses the level (1 to 4) on the menu and starts the game.</summary>
+    protected void StartLevel(int level) => Run("click _MenuManager " + Levels[level - 1], "click _MenuManager StartTheGame", "wait 0.02");
 }
