@@ -42,6 +42,13 @@ public abstract class Play
         }
     }
 
+    /// <summary>The oldest ball touches a segment of another colour.</summary>
+    protected void GameOver()
+    {
+        while (Balls().Length == 0) Run("wait 0.5");
+        Run("enter " + (Balls()[0].tag == "red" ? "blue" : "red"));
+    }
+
     /// <summary>Chooses the level (1 to 4) on the menu and starts the game.</summary>
     protected void StartLevel(int level) => Run("click _MenuManager " + Levels[level - 1], "click _MenuManager StartTheGame", "wait 0.02");
 }
