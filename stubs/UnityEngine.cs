@@ -101,9 +101,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component { }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         /// <summary>Calls the named method after time seconds, then every repeatRate seconds, of scaled time.</summary>
         public void InvokeRepeating(string methodName, float time, float repeatRate)
@@ -223,7 +221,7 @@ namespace UnityEngine
         public static void LogError(object message) => Console.Error.WriteLine("error: " + message);
     }
 
-    public class Animation : Behaviour
+    public class Animation : Component
     {
         public string clip;
 
@@ -239,7 +237,7 @@ namespace UnityEngine
         public AudioClip(string name) { this.name = name; }
     }
 
-    public class AudioSource : Behaviour
+    public class AudioSource : Component
     {
         public void PlayOneShot(AudioClip clip) => Console.WriteLine("sound: " + clip.name);
     }
@@ -249,7 +247,7 @@ namespace UnityEngine
         public Vector2 velocity;
     }
 
-    public class Collider2D : Behaviour { }
+    public class Collider2D : Component { }
 
     /// <summary>Records the calls made on it. startActivity prints the intent that it is handed.</summary>
     public class AndroidJavaObject
@@ -302,7 +300,7 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    public class Text : Behaviour
+    public class Text : Component
     {
         public string text = "";
         public Color32 color;
