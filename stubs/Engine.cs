@@ -60,7 +60,7 @@ namespace UnityEngine
         {
             foreach (Component component in Live())
             {
-                if (component.started || !component.gameObject.live) continue;
+                if (component.started) continue;
                 component.started = true;
                 Send(component, "Start");
             }

@@ -78,7 +78,7 @@ namespace UnityEngine
                 clone.gameObject = copy;
                 copy.components.Add(clone);
             }
-            foreach (Transform child in transform.children.ToArray()) child.gameObject.Copy(copy.transform);
+            foreach (Transform child in transform.children) child.gameObject.Copy(copy.transform);
             return copy;
         }
     }

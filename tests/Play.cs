@@ -32,22 +32,21 @@ public abstract class Play
 
     protected static GameObject[] Balls() => Engine.objects.Where(obj => obj.live && obj.GetComponent<BallMovement>() != null).ToArray();
 
+    /// <summary>The oldest ball, once one has spawned.</summary>
+    protected GameObject OldestBall()
+    {
+        while (Balls().Length == 0) Run("wait 0.5");
+        return Balls()[0];
+    }
+
     /// <summary>Lets the oldest ball pass a segment of its own colour, as often as asked.</summary>
     protected void Score(int passes)
     {
-        for (int pass = 0; pass < passes; pass++)
-        {
-            while (Balls().Length == 0) Run("wait 0.5");
-            Run("exit " + Balls()[0].tag);
-        }
+        for (int pass = 0; pass < passes; pass++) Run("exit " + OldestBall().tag);
     }
 
     /// <summary>The oldest ball touches a segment of another colour.</summary>
-    protected void GameOver()
-    {
-        while (Balls().Length == 0) Run("wait 0.5");
-        Run("enter " + (Balls()[0].tag == "red" ? "blue" : "red"));
-    }
+    protected void GameOver() => Run("enter " + (OldestBall().tag == "red" ? "blue" : "red"));
 
     /// <summary>Chooses the level (1 to 4) on the menu and starts the game.</summary>
     protected void StartLevel(int level) => Run("click _MenuManager " + Levels[level - 1], "click _MenuManager StartTheGame", "wait 0.02");
