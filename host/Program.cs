@@ -21,10 +21,10 @@ public static class Host
         while (!Application.quitting && (line = Console.ReadLine()) != null && line.Trim() != "quit") Run(line);
     }
 
-    /// <summary>Starts the game on the Menu scene, with the persistent data at dataPath.</summary>
+    /// <summary>Starts the game on the Menu scene, with the persistent data in the folder dataPath.</summary>
     public static void Start(string dataPath)
     {
-        Application.persistentDataPath = dataPath;
+        Application.persistentDataPath = Directory.CreateDirectory(dataPath).FullName;
         Application.quitting = false;
         Time.timeScale = 1f;
         PlayerPrefs.ints.Clear();

@@ -225,7 +225,7 @@ public class BallMovement : MonoBehaviour
 
         if (score > previousScore)
         {
-            System.IO.StreamWriter scoreSaveWriter = new System.IO.StreamWriter(Application.persistentDataPath + dataBaseName);
+            System.IO.StreamWriter scoreSaveWriter = new System.IO.StreamWriter(System.IO.Path.Combine(Application.persistentDataPath, dataBaseName));
             scoreSaveWriter.WriteLine(score.ToString());
             scoreSaveWriter.Close();
         }

@@ -81,10 +81,10 @@ public class MenuManager : MonoBehaviour
             soundOnOff_text.text = "OFF";
         }
 
-        if (File.Exists(Application.persistentDataPath + "ERisAnnVgX"))  //simple diff
+        if (File.Exists(Path.Combine(Application.persistentDataPath, "ERisAnnVgX")))  //simple diff
         {
             int prev_Score_Simple = 0;
-            StreamReader reader = new StreamReader(Application.persistentDataPath + "ERisAnnVgX");
+            StreamReader reader = new StreamReader(Path.Combine(Application.persistentDataPath, "ERisAnnVgX"));
             // The first line must be a whole number, or int.Parse throws and the rest of this
             // frame's update is skipped.
             prev_Score_Simple = int.Parse((reader.ReadLine()));                                      // prev_Score_Simple = number converted into int from string value
@@ -98,10 +98,10 @@ public class MenuManager : MonoBehaviour
         }
 
 
-        if (File.Exists(Application.persistentDataPath + "PnigEE7ZTV"))  //medium diff
+        if (File.Exists(Path.Combine(Application.persistentDataPath, "PnigEE7ZTV")))  //medium diff
         {
             int prev_Score_Medium = 0;
-            StreamReader reader = new StreamReader(Application.persistentDataPath + "PnigEE7ZTV");
+            StreamReader reader = new StreamReader(Path.Combine(Application.persistentDataPath, "PnigEE7ZTV"));
             prev_Score_Medium = int.Parse((reader.ReadLine()));
             reader.Close(); 
             highScoreMedium.text = prev_Score_Medium.ToString();
@@ -113,10 +113,10 @@ public class MenuManager : MonoBehaviour
         }
 
 
-        if (File.Exists(Application.persistentDataPath + "qDzYBTolkr"))  //hard diff
+        if (File.Exists(Path.Combine(Application.persistentDataPath, "qDzYBTolkr")))  //hard diff
         {
             int prev_Score_Hard = 0;
-            StreamReader reader = new StreamReader(Application.persistentDataPath + "qDzYBTolkr");
+            StreamReader reader = new StreamReader(Path.Combine(Application.persistentDataPath, "qDzYBTolkr"));
             prev_Score_Hard = int.Parse((reader.ReadLine()));
             reader.Close();
             highScoreHard.text = prev_Score_Hard.ToString();
@@ -127,10 +127,10 @@ public class MenuManager : MonoBehaviour
             highScoreHard.text = "0";
         }
 
-        if (File.Exists(Application.persistentDataPath + "RNNmQrEOGb"))  //Brutal diff
+        if (File.Exists(Path.Combine(Application.persistentDataPath, "RNNmQrEOGb")))  //Brutal diff
         {
             int prev_Score_Brutal = 0;
-            StreamReader reader = new StreamReader(Application.persistentDataPath + "RNNmQrEOGb");
+            StreamReader reader = new StreamReader(Path.Combine(Application.persistentDataPath, "RNNmQrEOGb"));
             prev_Score_Brutal = int.Parse((reader.ReadLine()));
             reader.Close();
             highScoreBrutal.text = prev_Score_Brutal.ToString();
@@ -235,19 +235,19 @@ public class MenuManager : MonoBehaviour
         string path_Medium = "qDzYBTolkr";
         string path_Hard = "RNNmQrEOGb";
 
-        StreamWriter writer = new StreamWriter(Application.persistentDataPath + path_Brutal);
+        StreamWriter writer = new StreamWriter(Path.Combine(Application.persistentDataPath, path_Brutal));
         writer.WriteLine(prev_Score_Brutal.ToString());
         writer.Close();
 
-        StreamWriter writer2 = new StreamWriter(Application.persistentDataPath + path_Simple);
+        StreamWriter writer2 = new StreamWriter(Path.Combine(Application.persistentDataPath, path_Simple));
         writer2.WriteLine(prev_Score_Brutal.ToString());
         writer2.Close();
 
-        StreamWriter writer3 = new StreamWriter(Application.persistentDataPath + path_Medium);
+        StreamWriter writer3 = new StreamWriter(Path.Combine(Application.persistentDataPath, path_Medium));
         writer3.WriteLine(prev_Score_Brutal.ToString());
         writer3.Close();
 
-        StreamWriter writer4 = new StreamWriter(Application.persistentDataPath + path_Hard);
+        StreamWriter writer4 = new StreamWriter(Path.Combine(Application.persistentDataPath, path_Hard));
         writer4.WriteLine(prev_Score_Brutal.ToString());
         writer4.Close();
     }

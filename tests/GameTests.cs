@@ -105,8 +105,8 @@ public class GameTests : Play
     {
         foreach ((int level, string best, int passes, string saved) in new[] { (1, "1", 4, "2"), (2, "1", 4, "2"), (3, "1", 4, "2"), (4, "1", 4, "2"), (2, "02", 5, "02") })
         {
-            foreach (string file in Files) File.WriteAllText(data + file, "7");
-            File.WriteAllText(data + Files[level - 1], best);
+            foreach (string file in Files) File.WriteAllText(Path.Combine(data, file), "7");
+            File.WriteAllText(Path.Combine(data, Files[level - 1]), best);
             Run("wait 0.02");
             StartLevel(level);
             Score(passes);
@@ -117,8 +117,8 @@ public class GameTests : Play
             Assert.Equal(0f, Time.timeScale);
             Assert.Equal(new Vector3(), GameObject.Find("GameOverPanel").transform.position);
             Assert.Equal("2", Find<Text>("NewScoreText").text);
-            Assert.Equal(saved, File.ReadAllText(data + Files[level - 1]).Trim());
-            Assert.Equal(3, Files.Count(file => File.ReadAllText(data + file).Trim() == "7"));
+            Assert.Equal(saved, File.ReadAllText(Path.Combine(data, Files[level - 1])).Trim());
+            Assert.Equal(3, Files.Count(file => File.ReadAllText(Path.Combine(data, file)).Trim() == "7"));
             Run("wait 4");
             Assert.Empty(Balls());
             Run("escape");

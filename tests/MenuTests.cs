@@ -25,7 +25,7 @@ public class MenuTests : Play
     [Fact]
     public void BestScoresAreReadFromEachLevelsOwnFile()
     {
-        for (int file = 0; file < 3; file++) File.WriteAllText(data + Files[file], file + 1 + "\n");
+        for (int file = 0; file < 3; file++) File.WriteAllText(Path.Combine(data, Files[file]), file + 1 + "\n");
         Run("wait 0.02");
         string[] labels = { "HighScoreSimple", "HighScoreMedium", "HighScoreHard", "HighScoreBrutal" };
         Assert.Equal(new[] { "1", "2", "3", "0" }, labels.Select(label => Find<Text>(label).text));
@@ -33,8 +33,8 @@ public class MenuTests : Play
         Assert.Equal("ON", Find<Text>("SoundOnOffText").text);
 
         // A first line that is no number throws in that frame, before the later files are read.
-        File.WriteAllText(data + Files[0], "x");
-        File.WriteAllText(data + Files[1], "5");
+        File.WriteAllText(Path.Combine(data, Files[0]), "x");
+        File.WriteAllText(Path.Combine(data, Files[1]), "5");
         Run("wait 0.02");
         Assert.Equal("2", Find<Text>("HighScoreMedium").text);
     }
@@ -98,9 +98,9 @@ public class MenuTests : Play
     [Fact]
     public void ResetWritesZeroIntoAllFourScoreFiles()
     {
-        foreach (string file in Files) File.WriteAllText(data + file, "8\n");
+        foreach (string file in Files) File.WriteAllText(Path.Combine(data, file), "8\n");
         Run("click _MenuManager ResetAllScores");
-        Assert.All(Files, file => Assert.Equal("0", File.ReadAllText(data + file).Trim()));
+        Assert.All(Files, file => Assert.Equal("0", File.ReadAllText(Path.Combine(data, file)).Trim()));
     }
 
     [Fact]
