@@ -229,27 +229,27 @@ public class MenuManager : MonoBehaviour
     public void ResetAllScores()
     {
 
-        int prev_Score_Brutal = 0;
-        string path_Brutal = "ERisAnnVgX";
-        string path_Simple = "PnigEE7ZTV";
-        string path_Medium = "qDzYBTolkr";
-        string path_Hard = "RNNmQrEOGb";
+        int resetScore = 0;
+        string path_Simple = "ERisAnnVgX";
+        string path_Medium = "PnigEE7ZTV";
+        string path_Hard = "qDzYBTolkr";
+        string path_Brutal = "RNNmQrEOGb";
 
-        StreamWriter writer = new StreamWriter(Path.Combine(Application.persistentDataPath, path_Brutal));
-        writer.WriteLine(prev_Score_Brutal.ToString());
-        writer.Close();
+        StreamWriter writerSimple = new StreamWriter(Path.Combine(Application.persistentDataPath, path_Simple));
+        writerSimple.WriteLine(resetScore.ToString());
+        writerSimple.Close();
 
-        StreamWriter writer2 = new StreamWriter(Path.Combine(Application.persistentDataPath, path_Simple));
-        writer2.WriteLine(prev_Score_Brutal.ToString());
-        writer2.Close();
+        StreamWriter writerMedium = new StreamWriter(Path.Combine(Application.persistentDataPath, path_Medium));
+        writerMedium.WriteLine(resetScore.ToString());
+        writerMedium.Close();
 
-        StreamWriter writer3 = new StreamWriter(Path.Combine(Application.persistentDataPath, path_Medium));
-        writer3.WriteLine(prev_Score_Brutal.ToString());
-        writer3.Close();
+        StreamWriter writerHard = new StreamWriter(Path.Combine(Application.persistentDataPath, path_Hard));
+        writerHard.WriteLine(resetScore.ToString());
+        writerHard.Close();
 
-        StreamWriter writer4 = new StreamWriter(Path.Combine(Application.persistentDataPath, path_Hard));
-        writer4.WriteLine(prev_Score_Brutal.ToString());
-        writer4.Close();
+        StreamWriter writerBrutal = new StreamWriter(Path.Combine(Application.persistentDataPath, path_Brutal));
+        writerBrutal.WriteLine(resetScore.ToString());
+        writerBrutal.Close();
     }
 
     public void SoundOnAndOff()
