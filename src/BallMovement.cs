@@ -237,34 +237,34 @@ public class BallMovement : MonoBehaviour
     void KillAllObj()
     {
 
-        foreach (GameObject blackBallAll in GameObject.FindGameObjectsWithTag("blue"))
+        foreach (GameObject blueBall in GameObject.FindGameObjectsWithTag("blue"))
         {
-            Destroy(blackBallAll);
+            Destroy(blueBall);
         }
-        foreach (GameObject whiteBallAll in GameObject.FindGameObjectsWithTag("green"))
+        foreach (GameObject greenBall in GameObject.FindGameObjectsWithTag("green"))
         {
-            Destroy(whiteBallAll);
+            Destroy(greenBall);
         }
-        foreach (GameObject blackBallAll2 in GameObject.FindGameObjectsWithTag("red"))
+        foreach (GameObject redBall in GameObject.FindGameObjectsWithTag("red"))
         {
-            Destroy(blackBallAll2);
+            Destroy(redBall);
         }
-        foreach (GameObject whiteBallAll2 in GameObject.FindGameObjectsWithTag("yellow"))
+        foreach (GameObject yellowBall in GameObject.FindGameObjectsWithTag("yellow"))
         {
-            Destroy(whiteBallAll2);
+            Destroy(yellowBall);
         }
 
-        foreach (GameObject blackCircleAll in GameObject.FindGameObjectsWithTag("2Circle"))
+        foreach (GameObject twoCircle in GameObject.FindGameObjectsWithTag("2Circle"))
         {
-            Destroy(blackCircleAll);
+            Destroy(twoCircle);
         }
-        foreach (GameObject whiteCircleAll in GameObject.FindGameObjectsWithTag("3Circle"))
+        foreach (GameObject threeCircle in GameObject.FindGameObjectsWithTag("3Circle"))
         {
-            Destroy(whiteCircleAll);
+            Destroy(threeCircle);
         }
-        foreach (GameObject whiteCircleAll in GameObject.FindGameObjectsWithTag("4Circle"))
+        foreach (GameObject fourCircle in GameObject.FindGameObjectsWithTag("4Circle"))
         {
-            Destroy(whiteCircleAll);
+            Destroy(fourCircle);
         }
     }
 }
