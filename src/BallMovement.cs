@@ -217,13 +217,9 @@ public class BallMovement : MonoBehaviour
     void ScoreSave()
     {
 
-        int score;
-        int previousScore;
+        int score = PlayerPrefs.GetInt("initialScore") / 2;
 
-        score = PlayerPrefs.GetInt("initialScore") / 2;
-        previousScore = _PreviousScore;
-
-        if (score > previousScore)
+        if (score > _PreviousScore)
         {
             System.IO.StreamWriter scoreSaveWriter = new System.IO.StreamWriter(System.IO.Path.Combine(Application.persistentDataPath, dataBaseName));
             scoreSaveWriter.WriteLine(score.ToString());

@@ -83,11 +83,10 @@ public class MenuManager : MonoBehaviour
 
         if (File.Exists(Path.Combine(Application.persistentDataPath, "ERisAnnVgX")))  //simple diff
         {
-            int prev_Score_Simple = 0;
             StreamReader reader = new StreamReader(Path.Combine(Application.persistentDataPath, "ERisAnnVgX"));
             // The first line must be a whole number, or int.Parse throws and the rest of this
             // frame's update is skipped.
-            prev_Score_Simple = int.Parse((reader.ReadLine()));                                      // prev_Score_Simple = number converted into int from string value
+            int prev_Score_Simple = int.Parse(reader.ReadLine());
             reader.Close();
             highScoreSimple.text = prev_Score_Simple.ToString();
             PlayerPrefs.SetInt("_PreviousScore_Simple", prev_Score_Simple);
@@ -100,9 +99,8 @@ public class MenuManager : MonoBehaviour
 
         if (File.Exists(Path.Combine(Application.persistentDataPath, "PnigEE7ZTV")))  //medium diff
         {
-            int prev_Score_Medium = 0;
             StreamReader reader = new StreamReader(Path.Combine(Application.persistentDataPath, "PnigEE7ZTV"));
-            prev_Score_Medium = int.Parse((reader.ReadLine()));
+            int prev_Score_Medium = int.Parse(reader.ReadLine());
             reader.Close(); 
             highScoreMedium.text = prev_Score_Medium.ToString();
             PlayerPrefs.SetInt("_PreviousScore_Medium", prev_Score_Medium);
@@ -115,9 +113,8 @@ public class MenuManager : MonoBehaviour
 
         if (File.Exists(Path.Combine(Application.persistentDataPath, "qDzYBTolkr")))  //hard diff
         {
-            int prev_Score_Hard = 0;
             StreamReader reader = new StreamReader(Path.Combine(Application.persistentDataPath, "qDzYBTolkr"));
-            prev_Score_Hard = int.Parse((reader.ReadLine()));
+            int prev_Score_Hard = int.Parse(reader.ReadLine());
             reader.Close();
             highScoreHard.text = prev_Score_Hard.ToString();
             PlayerPrefs.SetInt("_PreviousScore_Hard", prev_Score_Hard);
@@ -129,9 +126,8 @@ public class MenuManager : MonoBehaviour
 
         if (File.Exists(Path.Combine(Application.persistentDataPath, "RNNmQrEOGb")))  //Brutal diff
         {
-            int prev_Score_Brutal = 0;
             StreamReader reader = new StreamReader(Path.Combine(Application.persistentDataPath, "RNNmQrEOGb"));
-            prev_Score_Brutal = int.Parse((reader.ReadLine()));
+            int prev_Score_Brutal = int.Parse(reader.ReadLine());
             reader.Close();
             highScoreBrutal.text = prev_Score_Brutal.ToString();
             PlayerPrefs.SetInt("_PreviousScore_Brutal", prev_Score_Brutal);
